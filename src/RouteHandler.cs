@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Each crossing lights exactly one green signal: left when isSignalLeft is set, otherwise right.
+/// This runs once at Start, so later flag changes are not shown.
+/// </summary>
+public class RouteHandler : MonoBehaviour {
+
+    public CrossingInfo[] ActiveCrossingInfo;
+    // Use this for initialization
+    void Start () {
+        Debug.Log("start");
+        for (int i=0; i < ActiveCrossingInfo.Length; i++)
+        {
+            if(ActiveCrossingInfo[i].isSignalLeft)
+            {
+                ActiveCrossingInfo[i].LeftGreenSignal.SetActive(true);
+                ActiveCrossingInfo[i].RightGreenSignal.SetActive(false);
+                Debug.Log("Left Signal");
+            }
+            else
+            {
+                ActiveCrossingInfo[i].LeftGreenSignal.SetActive(false);
+                ActiveCrossingInfo[i].RightGreenSignal.SetActive(true);
+                Debug.Log("Right Signal");
+            }
+        }
+	}
+
+}
