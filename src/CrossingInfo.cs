@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CrossingInfo {
+    public bool isSignalLeft;
+    public GameObject LeftGreenSignal, RightGreenSignal;
+}
