@@ -101,6 +101,7 @@ public class LevelLockManager : MonoBehaviour {
 
     public void startLevel(int levelNumber) {
         PlayerPositionManager.currentLevel = levelNumber;
+        PlayerPrefs.SetInt("SelectedLevel", levelNumber);
         Debug.Log("Start Level/ PlayerPositionManager.currentLevel: "+ levelNumber);
     }
 

@@ -277,6 +277,10 @@ public class PlayerPositionManager : MonoBehaviour
     //for showing hidding items
     void showHideLevelItems(int num)
     {
+        for (int i = 0; i < levelItems.Length; i++)
+        {
+            levelItems[i].SetActive(i == num);
+        }
     }
 
 

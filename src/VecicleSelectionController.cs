@@ -44,7 +44,7 @@ public class VecicleSelectionController : MonoBehaviour
     {
 
         selectionManager = FindObjectOfType<SelectionManager>();
-        // totalCoins is read only here, while the coin label re-reads TotalCoins every frame.
+        // totalCoins holds the balance at start; the coin label and PurchaseHandler re-read TotalCoins.
         totalCoins = PlayerPrefs.GetInt("TotalCoins");
         CanPurchaseDialog.SetActive(false);
         CannotPurchaseDialog.SetActive(false);
@@ -118,7 +118,7 @@ public class VecicleSelectionController : MonoBehaviour
 
     public void OnButtonClickToChangeColor(Material mat)
     {
-
+        ChangingColor(mat);
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ public class VecicleSelectionController : MonoBehaviour
     public void PurchaseHandler(int i)
     {
 
-        if (totalCoins > Trains[i].GetComponent<LockController>().price)
+        if (PlayerPrefs.GetInt("TotalCoins") > Trains[i].GetComponent<LockController>().price)
             CanPurchaseDialog.SetActive(true);
         else
             CannotPurchaseDialog.SetActive(true);
