@@ -81,7 +81,11 @@ namespace UnityEngine
             foreach (var running in coroutines.ToList())
             {
                 AsyncOperation waitFor = running.routine.Current as AsyncOperation;
-                if (running.owner && (waitFor == null || waitFor.isDone))
+                if (!running.owner)
+                {
+                    coroutines.Remove(running);
+                }
+                else if (waitFor == null || waitFor.isDone)
                 {
                     coroutines.Remove(running);
                     Step(running.owner, running.routine);
