@@ -46,13 +46,13 @@ public class LevelLockManager : MonoBehaviour {
         // Must run before ToggleManager, which reads the interactable flags set here.
         lockUnlock();
 
-        if (PlayerPositionManager.currentLevel != 10) {
-            ToggleManager();
-        }
-
         // Level one has no saved flag (levelLocks[0] is never filled), so it is made playable
         // here.
         buttons[0].GetComponent<Toggle>().interactable = true;
+
+        if (PlayerPositionManager.currentLevel != 10) {
+            ToggleManager();
+        }
 
 
     }

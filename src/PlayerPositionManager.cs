@@ -148,14 +148,15 @@ public class PlayerPositionManager : MonoBehaviour
         Debug.Log(i);
 
         // Level 0 waits for the driver animation to reach "Finished" or for ButtonClick to disable
-        // the animator.
-        if (currentLevel == 0)
+        // the animator, once.
+        if (currentLevel == 0 && !itemsActive)
         {
 
 
             if (anim.GetCurrentAnimatorStateInfo(0).IsName("Finished") || anim.enabled == false)
             {
                 Debug.Log("Finished");
+                itemsActive = true;
 
                 Invoke("GestureOff", 7f);
 

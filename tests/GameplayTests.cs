@@ -73,6 +73,9 @@ public class GameplayTests : SceneTest
         Run("load Gameplay", "wait 0.1", "set Driver state Finished", "wait 0.1");
 
         Assert.True(Shown("BlackOut"));
+
+        Assert.DoesNotContain("Finished", Run("wait 1"));
+        Assert.False(Shown("BlackOut"));
     }
 
     [Fact]

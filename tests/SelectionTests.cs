@@ -113,7 +113,9 @@ public class SelectionTests : SceneTest
     [Fact]
     public void LevelTogglesFollowTheSavedFlagsAndTheLastOpenOneIsOn()
     {
-        Run("pref levelTwo 1", "pref levelThere 1", "pref GameMode 1", "load Selection", "wait 0.1");
+        Run("pref levelTwo 1", "pref levelThere 1", "pref GameMode 1", "load Selection");
+        Get<Toggle>("Level1").interactable = false;
+        Run("wait 0.1");
 
         Assert.True(Get<Toggle>("Level3").interactable && Get<Toggle>("Level3").isOn);
         Assert.False(Get<Toggle>("Level2").isOn || Get<Toggle>("Level4").interactable);
