@@ -301,7 +301,7 @@ public class PlayerPositionManager : MonoBehaviour
             }
             else
             {
-                playerPositions[i].SetActive(default(bool));
+                playerPositions[i].SetActive(false);
 
             }
         }
